@@ -5,6 +5,7 @@ namespace com.mivolix.bank.driver
         /// <summary>
         /// Left alignment
         /// </summary>
+        MF_PRINT_ALIGNMENT_NONE = 0,
         MF_PRINT_ALIGNMENT_LEFT = -1,
         /// <summary>
         /// Center alignment

@@ -429,6 +429,7 @@ namespace com.mivolix.bank.driver
 
     public enum PrintingStation
     {
+        MF_ST_NONE = 0x00,
         MF_ST_ROLLPAPER = 0x01,
         MF_ST_VALIDATION = 0x02,
         MF_ST_E_ENDORSEMENT = 0x04,

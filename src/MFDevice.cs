@@ -2950,7 +2950,7 @@ namespace com.mivolix.bank.driver
         /// <param name="detailSel"></param>
         /// <param name="errorSel"></param>
         /// <returns></returns>
-        public ErrorCode MICRSelectDataHandling(CharSelect charSel, DetailSelect detailSel, ErrorSelect errorSel)
+        public ErrorCode MICRSelectDataHandling(CharSelect charSel, DetailSelect detailSel, MfErrorSelect errorSel)
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
@@ -3624,7 +3624,7 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            byte ibFormat = (byte)Format.EPS_BI_SCN_FORMAT_TIFF_ALL_IN_ONE_FILE;
+            byte ibFormat = (byte)Format.EPS_BI_SCN_TIFF;
             try
             {
                 err = LibWrapper.BiSCNGetImageFormat(m_iHandle, out ibFormat);
@@ -4058,7 +4058,7 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            UInt16 wStation = (UInt16)PrintingStation.PRINT_NONE;
+            UInt16 wStation = (UInt16)PrintingStation.MF_ST_NONE;
             
             try
             {
@@ -4084,7 +4084,7 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            int iAlignment = (int)Alignment.PRINT_NONE;
+            int iAlignment = (int)Alignment.MF_PRINT_ALIGNMENT_NONE;
 
             try
             {
@@ -4110,8 +4110,8 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            byte bSpeed = (byte)PrintSpeed.SPEED_NORMAL;
-            byte bDirection = (byte)PrintDirection.PRINT_FORWARD;
+            byte bSpeed = (byte)PrintSpeed.MF_PRINT_SPEED_NORMAL;
+            byte bDirection = (byte)PrintDirection.MF_PRINT_DIRECTION_SINGLE;
 
             try
             {
@@ -4476,7 +4476,7 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            byte bAuto = (byte)AutoSize.ESC_NA_ON;
+            byte bAuto = (byte)AutoSize.CROP_AUTOSIZE_ENABLE;
 
             try
             {
@@ -4578,7 +4578,7 @@ namespace com.mivolix.bank.driver
         {
             ErrorCode err = ErrorCode.SUCCESS;
 
-            byte bRotate = (byte)Rotate.EPS_BI_SCN_ANGLE_0;
+            byte bRotate = (byte)Rotate.CROP_ROTATE_DISABLE;
 
             try
             {
