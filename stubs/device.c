@@ -59,6 +59,14 @@ char *read_file(const char *path, size_t *size)
     return buf;
 }
 
+/* Milliseconds since start (CLOCK_MONOTONIC). */
+long elapsed_ms(const struct timespec *start)
+{
+    struct timespec now;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return (now.tv_sec - start->tv_sec) * 1000 + (now.tv_nsec - start->tv_nsec) / 1000000;
+}
+
 struct name_bit { const char *name; int32_t bit; };
 
 static const struct name_bit asb_names[] = {

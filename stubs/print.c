@@ -171,7 +171,7 @@ static int wait_validation(struct device *d, int present, int timeout)
 {
     char path[1100];
     snprintf(path, sizeof path, "%s/validation", d->path);
-    struct timespec start, now;
+    struct timespec start;
     clock_gettime(CLOCK_MONOTONIC, &start);
     for (;;) {
         DIR *dir = opendir(path);
@@ -180,8 +180,7 @@ static int wait_validation(struct device *d, int present, int timeout)
         while (dir && !found && (e = readdir(dir))) found = e->d_name[0] != '.';
         if (dir) closedir(dir);
         if (found == present) return SUCCESS;
-        clock_gettime(CLOCK_MONOTONIC, &now);
-        if ((now.tv_sec - start.tv_sec) * 1000 + (now.tv_nsec - start.tv_nsec) / 1000000 >= timeout)
+        if (elapsed_ms(&start) >= timeout)
             return present ? ERR_PAPERINSERT_TIMEOUT : ERR_PAPER_EXIST;
         usleep(10000);
     }

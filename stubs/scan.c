@@ -172,7 +172,7 @@ static int next_document(struct device *d, char *name, int wait_ms)
 {
     char path[1100];
     snprintf(path, sizeof path, "%s/feeder", d->path);
-    struct timespec start, now;
+    struct timespec start;
     clock_gettime(CLOCK_MONOTONIC, &start);
     for (;;) {
         DIR *dir = opendir(path);
@@ -183,9 +183,7 @@ static int next_document(struct device *d, char *name, int wait_ms)
         if (dir) closedir(dir);
         if (best[0]) { strcpy(name, best); return SUCCESS; }
         if (d->cancel) return ERR_ABORT;
-        clock_gettime(CLOCK_MONOTONIC, &now);
-        long ms = (now.tv_sec - start.tv_sec) * 1000 + (now.tv_nsec - start.tv_nsec) / 1000000;
-        if (ms >= wait_ms) return ERR_PAPERINSERT_TIMEOUT;
+        if (elapsed_ms(&start) >= wait_ms) return ERR_PAPERINSERT_TIMEOUT;
         usleep(10000);
     }
 }

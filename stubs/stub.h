@@ -9,6 +9,7 @@
 #include <stdint.h>
 #include <stdio.h>
 #include <pthread.h>
+#include <time.h>
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -239,6 +240,7 @@ int32_t read_asb(struct device *d);
 int16_t read_ink(struct device *d);
 void reset_settings(struct settings *s);
 char *read_file(const char *path, size_t *size);
+long elapsed_ms(const struct timespec *start);
 
 /* scan.c */
 struct Pix;
