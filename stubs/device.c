@@ -554,8 +554,10 @@ EXPORT int BiSCNGetImageTypeOption(int32_t h, uint32_t *option) { DEV(h); *optio
 EXPORT int BiSCNSelectScanImage(int32_t h, uint8_t image)
 {
     DEV(h);
+    static const char *names[] = {"visible", "infrared", "merged", "merged2"};
     if (image > 3) return ERR_PARAM;
     d->set.scan_image = image;
+    device_log(d, "scan image %s", names[image]);
     return SUCCESS;
 }
 

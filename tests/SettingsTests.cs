@@ -147,7 +147,7 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.Equal(ErrorCode.SUCCESS, d.SetPaperThickness(12));
                 Assert.Equal(ErrorCode.SUCCESS, d.SelectJamDetect(JamDetect.EPS_BI_JAM_DETECT_NOT_USE_UPPER_LEFT_SENSOR));
                 Assert.Equal(ErrorCode.SUCCESS, d.SetConfigure(ConfigID.MF_CONFIG_ID_MICR_RECOG, ConfigType.MF_CONFIG_TYPE_MICR_RECOG_CCCC));
-                Assert.Equal(new[] { "scan unit card", "paper thickness 12", "jam detect without upper left sensor", "configure 2 1" }, dev.Log);
+                Assert.Equal(new[] { "scan unit card", "scan image infrared", "paper thickness 12", "jam detect without upper left sensor", "configure 2 1" }, dev.Log);
 
                 Assert.Equal(ErrorCode.ERR_PARAM, d.SCNSelectScanFace((ScanSide)2));
                 Assert.Equal(ErrorCode.ERR_PARAM, d.MICRClearSpaces((RemoveSpace)2));
