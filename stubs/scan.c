@@ -304,6 +304,7 @@ static int process_document(struct device *d, struct params *p, int mode, int wa
         if (s) {
             s->iRet = r;
             if (!r) {
+                free(s->lpbImage);  /* a previous document's image the library has not taken */
                 s->lpbImage = malloc(doc->size[side]);
                 memcpy(s->lpbImage, doc->data[side], doc->size[side]);
                 s->dwImageSize = doc->size[side];
