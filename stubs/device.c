@@ -258,10 +258,11 @@ EXPORT int BiGetOfflineCodeByIndex(int32_t h, int index, uint8_t *code)
 
 EXPORT int BiMICRGetStatus(int32_t h, uint8_t *status) { DEV(h); *status = (uint8_t)d->micr_status; return SUCCESS; }
 
-static int feeder_has_document(struct device *d)
+/* Whether a folder of the device holds any file. */
+int folder_has_file(struct device *d, const char *folder)
 {
     char path[1100];
-    snprintf(path, sizeof path, "%s/feeder", d->path);
+    snprintf(path, sizeof path, "%s/%s", d->path, folder);
     DIR *dir = opendir(path);
     if (!dir) return 0;
     struct dirent *e;
@@ -272,7 +273,7 @@ static int feeder_has_document(struct device *d)
 }
 
 /* Clamp status: bit 6 set while a document waits in the feeder. */
-EXPORT int BiSCNGetClumpStatus(int32_t h, uint8_t *status) { DEV(h); *status = feeder_has_document(d) ? 0x40 : 0; return SUCCESS; }
+EXPORT int BiSCNGetClumpStatus(int32_t h, uint8_t *status) { DEV(h); *status = folder_has_file(d, "feeder") ? 0x40 : 0; return SUCCESS; }
 
 EXPORT int BiCancelError(int32_t h) { DEV(h); d->micr_status = 0; device_log(d, "cancel error"); return SUCCESS; }
 

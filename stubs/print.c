@@ -11,7 +11,6 @@
 #include <ctype.h>
 #include <stdarg.h>
 #include <unistd.h>
-#include <dirent.h>
 #include <time.h>
 #include <leptonica/allheaders.h>
 
@@ -169,21 +168,14 @@ EXPORT int BiBufferedPrint(int32_t h, int32_t fn)
 
 static int wait_validation(struct device *d, int present, int timeout)
 {
-    char path[1100];
-    snprintf(path, sizeof path, "%s/validation", d->path);
     struct timespec start;
     clock_gettime(CLOCK_MONOTONIC, &start);
-    for (;;) {
-        DIR *dir = opendir(path);
-        struct dirent *e;
-        int found = 0;
-        while (dir && !found && (e = readdir(dir))) found = e->d_name[0] != '.';
-        if (dir) closedir(dir);
-        if (found == present) return SUCCESS;
+    while (folder_has_file(d, "validation") != present) {
         if (elapsed_ms(&start) >= timeout)
             return present ? ERR_PAPERINSERT_TIMEOUT : ERR_PAPER_EXIST;
         usleep(10000);
     }
+    return SUCCESS;
 }
 
 EXPORT int BiInsertValidation(int32_t h, int32_t timeout) { DEV(h); return wait_validation(d, 1, timeout); }

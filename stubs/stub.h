@@ -241,6 +241,7 @@ int16_t read_ink(struct device *d);
 void reset_settings(struct settings *s);
 char *read_file(const char *path, size_t *size);
 long elapsed_ms(const struct timespec *start);
+int folder_has_file(struct device *d, const char *folder);
 
 /* scan.c */
 struct Pix;
