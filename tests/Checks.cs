@@ -79,5 +79,32 @@ namespace Mivolix.Bank.Driver.Tests
                 return ErrorCode.SUCCESS;
             }
         }
+
+        /// <summary>
+        /// Starts a run that raises no MfDone (continuous, post-print, cut sheet) and waits (bounded)
+        /// for MF_FUNCTION_DONE from the status callback; gives its sub status.
+        /// </summary>
+        public static ErrorCode RunToFunctionDone(MFDevice device, Func<ErrorCode> start, Action<int, MainStatus> onStatus = null)
+        {
+            ErrorCode result = ErrorCode.ERR_UNKNOWN;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                MFDevice.SCNMICRStatusCallbackHandler handler = (tn, main, sub, port) =>
+                {
+                    if (onStatus != null) onStatus(tn, main);
+                    if (main != MainStatus.MF_FUNCTION_DONE) return;
+                    result = sub;
+                    done.Set();
+                };
+                device.SCNMICRStatusCallback += handler;
+                device.SCNMICRSetStatusBack();
+                ErrorCode err = start();
+                bool finished = err == ErrorCode.SUCCESS && done.Wait(TimeSpan.FromSeconds(20));
+                device.SCNMICRStatusCallback -= handler;
+                if (err != ErrorCode.SUCCESS) return err;
+                if (!finished) throw new TimeoutException("MF_FUNCTION_DONE did not come");
+                return result;
+            }
+        }
     }
 }

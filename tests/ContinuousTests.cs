@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Threading;
 using com.mivolix.bank.driver;
 using Xunit;
 
@@ -18,20 +17,7 @@ namespace Mivolix.Bank.Driver.Tests
             micr.Parsing = true;
             Assert.Equal(ErrorCode.SUCCESS, function(b, FunctionType.MF_SET_BASE_PARAM));
             Assert.Equal(ErrorCode.SUCCESS, function(micr, FunctionType.MF_SET_MICR_PARAM));
-            ErrorCode result = ErrorCode.ERR_UNKNOWN;
-            using (ManualResetEventSlim done = new ManualResetEventSlim())
-            {
-                dev.Device.SCNMICRStatusCallback += (tn, main, sub, port) =>
-                {
-                    if (onStatus != null) onStatus(tn, main);
-                    if (main != MainStatus.MF_FUNCTION_DONE) return;
-                    result = sub;
-                    done.Set();
-                };
-                dev.Device.SCNMICRSetStatusBack();
-                Assert.Equal(ErrorCode.SUCCESS, function(null, FunctionType.MF_EXEC));
-                Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-            }
+            ErrorCode result = Checks.RunToFunctionDone(dev.Device, () => function(null, FunctionType.MF_EXEC), onStatus);
             GC.KeepAlive(b);
             GC.KeepAlive(micr);
             return result;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using com.mivolix.bank.driver;
 using Xunit;
 
@@ -238,16 +237,8 @@ namespace Mivolix.Bank.Driver.Tests
                 MFScan front = new MFScan();
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.PrintCutSheet(b, FunctionType.MF_SET_BASE_PARAM));
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.PrintCutSheet(front, FunctionType.MF_SET_SCAN_FRONT_PARAM));
-                ErrorCode result = ErrorCode.ERR_UNKNOWN;
-                using (ManualResetEventSlim done = new ManualResetEventSlim())
-                {
-                    dev.Device.SCNMICRStatusCallback += (tn, main, sub, port) => { if (main == MainStatus.MF_FUNCTION_DONE) { result = sub; done.Set(); } };
-                    dev.Device.SCNMICRSetStatusBack();
-                    Assert.Equal(ErrorCode.SUCCESS, dev.Device.PrintCutSheet(FunctionType.MF_EXEC));
-                    Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-                }
+                Assert.Equal(ErrorCode.SUCCESS, Checks.RunToFunctionDone(dev.Device, () => dev.Device.PrintCutSheet(FunctionType.MF_EXEC)));
 
-                Assert.Equal(ErrorCode.SUCCESS, result);
                 string print = "print " + Roll + " font 1 scale 0x11 attr 0x0: STATEMENT";
                 Assert.Equal(new[] { "cut sheet 1 " + print, "cut sheet 2 " + print }, dev.Log);
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.GetScanImage(2, new MFScan()));
@@ -265,15 +256,7 @@ namespace Mivolix.Bank.Driver.Tests
                 MFBase b = new MFBase();
                 b.Timeout = 50;
                 dev.Device.PrintCutSheet(b, FunctionType.MF_SET_BASE_PARAM);
-                ErrorCode result = ErrorCode.ERR_UNKNOWN;
-                using (ManualResetEventSlim done = new ManualResetEventSlim())
-                {
-                    dev.Device.SCNMICRStatusCallback += (tn, main, sub, port) => { if (main == MainStatus.MF_FUNCTION_DONE) { result = sub; done.Set(); } };
-                    dev.Device.SCNMICRSetStatusBack();
-                    dev.Device.PrintCutSheet(FunctionType.MF_EXEC);
-                    Assert.True(done.Wait(TimeSpan.FromSeconds(20)));
-                }
-                Assert.Equal(ErrorCode.ERR_PAPERINSERT_TIMEOUT, result);
+                Assert.Equal(ErrorCode.ERR_PAPERINSERT_TIMEOUT, Checks.RunToFunctionDone(dev.Device, () => dev.Device.PrintCutSheet(FunctionType.MF_EXEC)));
                 GC.KeepAlive(b);
             }
         }
