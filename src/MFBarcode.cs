@@ -615,6 +615,7 @@ namespace com.mivolix.bank.driver
                 Marshal.FreeHGlobal(m_Struct.lpData);
                 m_Struct.lpData = IntPtr.Zero;
                 m_Struct.bDataCount = 0;
+                Marshal.StructureToPtr(m_Struct, m_ptrToStruct, false);
             }
         }
 

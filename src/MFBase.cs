@@ -202,7 +202,7 @@ namespace com.mivolix.bank.driver
         {
             get
             {
-                return new String(m_Struct.cPortName);
+                return new String(m_Struct.cPortName).TrimEnd('\0');
             }
         }
 

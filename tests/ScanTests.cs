@@ -41,7 +41,7 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.Equal(ErrorCode.SUCCESS, Checks.Run(dev.Device, FunctionType.MF_EXEC));
 
                 Assert.Equal(ErrorCode.SUCCESS, b.Ret);
-                Assert.Equal(Path.GetFullPath(dev.Path), b.PortName.TrimEnd('\0'));
+                Assert.Equal(Path.GetFullPath(dev.Path), b.PortName);
                 Assert.Equal(PersonalCheck, micr.MicrStr);
                 Assert.Equal("011000015", micr.TransitNumber);
                 Assert.Equal("1234567890", micr.AccountNumber);
@@ -269,6 +269,25 @@ namespace Mivolix.Bank.Driver.Tests
                 MFBarcode again = new MFBarcode();
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.GetBarcodeData(0, again));
                 Assert.Equal("4711", System.Text.Encoding.ASCII.GetString(again.Data[0].Data));
+            }
+        }
+
+        [Fact]
+        public void ARunWithNoDocumentAfterABarcodeRunLeavesNoBarcodeData()
+        {
+            using (DeviceFolder dev = new DeviceFolder())
+            {
+                Checks.Add(dev, "a", PersonalCheck, Checks.Image(6, 2.75, code39: "4711"));
+                MFBase b = Base(dev, 50);
+                MFBarcode barcode = new MFBarcode();
+                dev.Device.SCNMICRFunction(barcode, FunctionType.MF_SET_BARCODE_FRONT_PARAM);
+                Checks.Run(dev.Device, FunctionType.MF_EXEC);
+                Assert.Single(barcode.Data);
+
+                Assert.Equal(ErrorCode.SUCCESS, Checks.Run(dev.Device, FunctionType.MF_EXEC));
+
+                Assert.Equal(ErrorCode.ERR_PAPERINSERT_TIMEOUT, b.Ret);
+                Assert.Null(barcode.Data);
             }
         }
 
