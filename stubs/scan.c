@@ -331,6 +331,8 @@ static int process_document(struct device *d, struct params *p, int mode, int wa
         }
         add_barcodes(doc, bc);
     }
+    doc->next = d->docs;
+    d->docs = doc;
     status(d, tn, MF_DATARECEIVE_DONE, ret);
     if (mode != MODE_POSTPRINT && ret == SUCCESS) print_endorsement(d, tn);
 
@@ -350,8 +352,6 @@ static int process_document(struct device *d, struct params *p, int mode, int wa
     if (stamp) device_log(d, "stamp %u", tn);
     if (!pocket) *stop = 1;
     eject(d, name, pocket);
-    doc->next = d->docs;
-    d->docs = doc;
     d->transaction += d->increment;
     status(d, tn, MF_CHECKPAPER_PROCESS_DONE, ret);
     return ret;
@@ -429,6 +429,7 @@ static int scan_run(struct device *d, uint16_t fn, int mode)
     run->p = p;
     d->busy = 1;
     d->cancel = 0;
+    d->inherited_eject = 0;
     ResetEvent((void *)(intptr_t)d->event);
     p.base->lphNotifyEvent = &d->event;
     pthread_create(&d->worker, 0, worker, run);

@@ -78,20 +78,25 @@ namespace Mivolix.Bank.Driver.Tests
         {
             using (DeviceFolder dev = new DeviceFolder())
             {
-                AddChecks(dev, 3);
+                string[] amounts = { "0000001000", "0000250000", "0000000500", "0000990000" };
+                for (int i = 0; i < amounts.Length; i++) Checks.Add(dev, "c" + (i + 1), "T011000015T 10" + (i + 1) + "U A" + amounts[i] + "A");
                 dev.Device.SetTransactionNumber(1);
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.SetWaterfallMode(WaterfallMode.WATERFALL_MODE_STANDARD));
 
                 Run(dev, dev.Device.SCNMICRFunctionContinuously, (tn, main) =>
                 {
-                    if (tn == 2 && main == MainStatus.MF_DATARECEIVE_DONE)
+                    if (main != MainStatus.MF_DATARECEIVE_DONE) return;
+                    MFMicr read = new MFMicr();
+                    read.Parsing = true;
+                    if (dev.Device.GetMicrText(tn, read) == ErrorCode.SUCCESS && long.Parse(read.Amount) > 100000)
                         dev.Device.SetBehaviorToScnResult(MfEject.MF_EJECT_SUB_POCKET, MfStamp.MF_STAMP_ENABLE, MfProcessContinue.MF_PROCESS_CONTINUE_OVERLAP);
                 });
 
                 Assert.True(File.Exists(dev.File("main/c1.micr")));
                 Assert.True(File.Exists(dev.File("sub/c2.micr")));
                 Assert.True(File.Exists(dev.File("main/c3.micr")));
-                Assert.Equal(new[] { "stamp 2" }, dev.Log);
+                Assert.True(File.Exists(dev.File("sub/c4.micr")));
+                Assert.Equal(new[] { "stamp 2", "stamp 4" }, dev.Log);
             }
         }
 
@@ -114,6 +119,8 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.True(File.Exists(dev.File("sub/c1.micr")));
                 Assert.True(File.Exists(dev.File("sub/c2.micr")));
                 Assert.True(File.Exists(dev.File("feeder/c3.micr")));
+                Run(dev, dev.Device.SCNMICRFunctionContinuously);
+                Assert.True(File.Exists(dev.File("main/c3.micr")));
                 Assert.Equal(ErrorCode.ERR_PARAM, dev.Device.SetBehaviorToScnResult((MfEject)1, MfStamp.MF_STAMP_DISABLE, MfProcessContinue.MF_PROCESS_CONTINUE_OVERLAP));
             }
         }
