@@ -27,13 +27,13 @@ static char *format(const char *fmt, ...)
     return s;
 }
 
-static void append(struct print_item **list, uint32_t tn, char *line)
+static struct print_item *append(struct print_item **list, uint32_t tn, char *line)
 {
     struct print_item *item = calloc(1, sizeof *item);
     item->transaction = tn;
     item->line = line;
     while (*list) list = &(*list)->next;
-    *list = item;
+    return *list = item;
 }
 
 static void drop(struct print_item **list, int all, uint32_t tn)
@@ -58,7 +58,7 @@ static int print_line(struct device *d, char *line)
         free(line);
         append(&d->template_data, d->area_transaction, held);
     } else if (d->buffering) {
-        append(&d->held, 0, line);
+        append(&d->held, 0, line)->station = d->set.print_station;
     } else {
         device_log(d, "%s", line);
         free(line);
@@ -154,11 +154,17 @@ EXPORT int BiBufferedPrint(int32_t h, int32_t fn)
     DEV(h);
     switch (fn) {
     case 1: d->buffering = 1; return SUCCESS;
-    case 2:
+    case 2: {
+        uint16_t station = d->set.print_station;
         d->buffering = 0;
-        for (struct print_item *i = d->held; i; i = i->next) print_line(d, strdup(i->line));
+        for (struct print_item *i = d->held; i; i = i->next) {
+            d->set.print_station = i->station;
+            print_line(d, strdup(i->line));
+        }
+        d->set.print_station = station;
         drop(&d->held, 1, 0);
         return SUCCESS;
+    }
     case 3: d->buffering = 0; drop(&d->held, 1, 0); return SUCCESS;
     default: return ERR_PARAM;
     }

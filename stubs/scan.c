@@ -537,6 +537,7 @@ static int set_param(struct device *d, void *ptr, uint16_t fn, int cutsheet)
         if (!ptr) return ERR_PARAM;
         *slot[fn - 0x10] = ptr;
         if (fn == 0x10) d->base->lphNotifyEvent = &d->event;
+        if (fn == 0x14) d->endorse_override = 0;    /* new print parameters replace UpdateEndorseText */
         return SUCCESS;
     }
     if (fn == 0x20) {

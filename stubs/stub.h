@@ -229,6 +229,7 @@ struct template_area { char name[64]; MF_PRINTAREAINFO info; };
 
 struct print_item {
     uint32_t transaction;
+    uint16_t station;           /* a buffered print: the station it was printed for */
     char *line;
     struct print_item *next;
 };

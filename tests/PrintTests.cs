@@ -80,14 +80,19 @@ namespace Mivolix.Bank.Driver.Tests
         {
             using (DeviceFolder dev = new DeviceFolder())
             {
+                dev.Device.PrintStation = PrintingStation.MF_ST_VALIDATION;
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.BufferedPrint(PrintBuffer.MF_PRT_BUFFERING));
                 dev.Device.PrintText("ONE", null);
                 dev.Device.PrintText("TWO", null);
                 Assert.Empty(dev.Log);
+                dev.Device.PrintStation = PrintingStation.MF_ST_ROLLPAPER;
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.BufferedPrint(PrintBuffer.MF_PRT_EXEC));
                 Assert.Equal(2, dev.Log.Length);
                 Assert.EndsWith("ONE", dev.Log[0]);
                 Assert.EndsWith("TWO", dev.Log[1]);
+                int lines;
+                dev.Device.GetCounter(CounterIndex.SLIP_FEED_LINES, false, out lines);
+                Assert.Equal(2, lines);
 
                 dev.Device.BufferedPrint(PrintBuffer.MF_PRT_BUFFERING);
                 dev.Device.PrintText("DROPPED", null);
@@ -164,6 +169,13 @@ namespace Mivolix.Bank.Driver.Tests
                 Checks.Run(dev.Device, FunctionType.MF_EXEC);
                 Assert.Equal(4, calls.Count);
                 Assert.EndsWith("CHANGED", dev.Log[5]);
+
+                MFPrint next = new MFPrint();
+                next.String[EndorsementLine.MF_PRINT_LINE_1] = "NEXT";
+                Assert.Equal(ErrorCode.SUCCESS, dev.Device.SCNMICRFunction(next, FunctionType.MF_SET_PRINT_PARAM));
+                Checks.Add(dev, "d", "T011000015T 4U");
+                Checks.Run(dev.Device, FunctionType.MF_EXEC);
+                Assert.EndsWith("attr 0x0: NEXT", dev.Log[6]);
             }
         }
 
