@@ -125,6 +125,8 @@ void reset_settings(struct settings *s)
     s->noprn_interval = s->prn_interval = 100;
     for (int i = 0; i < 8; i++) s->error_eject[i] = -1;
     s->escn_cutsize = 2112;
+    s->escn_doc_width = 2112;
+    s->escn_doc_height = 1094;
 }
 
 static void *monitor(void *arg)

@@ -269,6 +269,9 @@ EXPORT int BiGetOcrABText(int32_t h, uint32_t transaction, uint8_t source, const
     TessBaseAPISetPageSegMode(api, PSM_SINGLE_BLOCK);
     TessBaseAPISetImage2(api, pix);
     char *text = TessBaseAPIGetUTF8Text(api);
+    int *conf = TessBaseAPIAllWordConfidences(api), partial = 0;
+    for (int i = 0; conf && conf[i] >= 0; i++) partial |= conf[i] < 50;    /* a word read only in part */
+    TessDeleteIntArray(conf);
     int pos = 0;
     for (char *c = text; c && *c && pos < 255; c++) {
         if (*c == '\n') { if (pos && o->szOcrText[pos - 1] != ' ') o->szOcrText[pos++] = ' '; continue; }
@@ -281,7 +284,7 @@ EXPORT int BiGetOcrABText(int32_t h, uint32_t transaction, uint8_t source, const
     TessBaseAPIEnd(api);
     TessBaseAPIDelete(api);
     pixDestroy(&pix);
-    o->bResult = 0;
+    o->bResult = (uint8_t)partial;
     o->iRet = pos ? SUCCESS : ERR_DATA_INVALID;
     return o->iRet;
 }
@@ -289,6 +292,7 @@ EXPORT int BiGetOcrABText(int32_t h, uint32_t transaction, uint8_t source, const
 /* ---- image store ---- */
 
 static int store_type = -1;     /* BiESCNEnable: 0 memory, 1 files; -1 not enabled */
+static int stored_files;        /* numbers each stored file, so that each image has its own */
 
 EXPORT int BiESCNEnable(uint8_t type)
 {
@@ -343,7 +347,7 @@ EXPORT int BiESCNStoreImage(int32_t h, int32_t index, const char *id, const char
     if (store_type == 1) {
         snprintf(s->file, sizeof s->file, "%s/store", d->path);
         mkdir(s->file, 0777);
-        snprintf(s->file, sizeof s->file, "%s/store/%d_%s.tif", d->path, index, s->id);
+        snprintf(s->file, sizeof s->file, "%s/store/%d_%s_%d.tif", d->path, index, s->id, ++stored_files);
         FILE *f = fopen(s->file, "wb");
         if (!f) { free(s); lept_free(data); return ERR_ACCESS; }
         fwrite(data, 1, n, f);

@@ -61,15 +61,18 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.Equal(ErrorCode.SUCCESS, MFDevice.ESCNEnable(Storage.CROP_STORE_FILE));
                 dev.Device.ESCNRotate = Rotate.CROP_ROTATE_ENABLE;
                 dev.Device.ESCNDefineCropArea(1, 0, 0, 300, 100);
-                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNStoreImage(5, "F", "T", 1));
+                dev.Device.ESCNDefineCropArea(2, 0, 0, 50, 20);
+                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNStoreImage(5, "F", "T1", 1));
+                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNStoreImage(5, "F", "T2", 2));
 
-                Assert.True(System.IO.File.Exists(dev.File("store/5_F.tif")));
+                Assert.Equal(2, System.IO.Directory.GetFiles(dev.File("store")).Length);
+                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNClearImage(ClearImageFlag.CROP_CLEAR_BY_IMAGETAGDATA, 0, null, "T2"));
                 Image image;
-                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNRetrieveImage(5, null, null, out image));
+                Assert.Equal(ErrorCode.SUCCESS, dev.Device.ESCNRetrieveImage(5, null, "T1", out image));
                 Assert.Equal(new Size(100, 300), image.Size);
                 image.Dispose();
                 dev.Device.ESCNClearImage(ClearImageFlag.CROP_CLEAR_ALL_IMAGE, 0, null, null);
-                Assert.False(System.IO.File.Exists(dev.File("store/5_F.tif")));
+                Assert.Empty(System.IO.Directory.GetFiles(dev.File("store")));
             }
         }
 
@@ -101,6 +104,7 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.Equal(AutoSize.CROP_AUTOSIZE_DISABLE, d.ESCNAutoSize);
                 Assert.Equal(2112, d.ESCNCutSize);
                 Assert.Equal(Rotate.CROP_ROTATE_DISABLE, d.ESCNRotate);
+                Assert.Equal(new Size(2112, 1094), d.ESCNDocumentSize);
                 d.ESCNAutoSize = AutoSize.CROP_AUTOSIZE_ENABLE;
                 d.ESCNCutSize = 1500;
                 d.ESCNDeSkew = 12;
@@ -171,12 +175,14 @@ namespace Mivolix.Bank.Driver.Tests
                 MFOcrAb ocr = new MFOcrAb();
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.GetOcrABText(0, OcrImageSource.OCR_SOURCE_IMAGE_FILE, dev.File("text.png"), ocr));
                 Assert.Equal("AB12 CD34", ocr.OcrText);
+                Assert.Equal(MfResult.MF_RESULT_NONE, ocr.Result);
 
                 ocr.SpaceHandling = MfSpeceHandling.OCR_SPACE_DISABLE;
                 ocr.OcrType = MfOcrType.MF_OCR_FONT_OCRB_NUM;
                 Assert.Equal(ErrorCode.SUCCESS, dev.Device.GetOcrABText(0, OcrImageSource.OCR_SOURCE_IMAGE_FILE, dev.File("text.png"), ocr));
                 Assert.DoesNotContain(" ", ocr.OcrText);
                 Assert.DoesNotContain("A", ocr.OcrText);
+                Assert.Equal(MfResult.MF_RESULT_PARTIAL, ocr.Result);
 
                 // top 10 mm from the bottom left corner: below the text, nothing to read
                 ocr.Left = 0;
