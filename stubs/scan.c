@@ -58,6 +58,16 @@ static struct document *find_document(struct device *d, uint32_t tn)
     return doc;
 }
 
+/* Hands a copy of a document's image of one side to the caller's structure; the library frees it. */
+static int deliver_image(struct document *doc, int side, MF_SCAN *s)
+{
+    if (!doc->data[side]) return s->iRet = ERR_NO_IMAGE;
+    s->lpbImage = malloc(doc->size[side]);
+    memcpy(s->lpbImage, doc->data[side], doc->size[side]);
+    s->dwImageSize = doc->size[side];
+    return s->iRet = SUCCESS;
+}
+
 /* ---- MICR ---- */
 
 static int aba_valid(const char *t)
@@ -305,9 +315,7 @@ static int process_document(struct device *d, struct params *p, int mode, int wa
             s->iRet = r;
             if (!r) {
                 free(s->lpbImage);  /* a previous document's image the library has not taken */
-                s->lpbImage = malloc(doc->size[side]);
-                memcpy(s->lpbImage, doc->data[side], doc->size[side]);
-                s->dwImageSize = doc->size[side];
+                deliver_image(doc, side, s);
             }
         }
         if (r && !ret) ret = r;
@@ -365,11 +373,7 @@ static int retransfer(struct device *d, uint16_t fn)
     MF_SCAN *s = fn == 3 ? d->scan_front : d->scan_back;
     int side = fn == 4;
     if (!s) return ERR_PARAM;
-    if (!doc->data[side]) return s->iRet = ERR_NO_IMAGE;
-    s->lpbImage = malloc(doc->size[side]);
-    memcpy(s->lpbImage, doc->data[side], doc->size[side]);
-    s->dwImageSize = doc->size[side];
-    return s->iRet = SUCCESS;
+    return deliver_image(doc, side, s);
 }
 
 struct run { struct device *d; uint16_t fn; int mode; struct params p; };
@@ -628,11 +632,7 @@ EXPORT int BiGetScanImage(int32_t h, int32_t tn, MF_SCAN *s)
     int side = d->set.scan_face;
     if (!s) return ERR_PARAM;
     if (!doc) return ERR_NOT_FOUND;
-    if (!doc->data[side]) return s->iRet = ERR_NO_IMAGE;
-    s->lpbImage = malloc(doc->size[side]);
-    memcpy(s->lpbImage, doc->data[side], doc->size[side]);
-    s->dwImageSize = doc->size[side];
-    return s->iRet = SUCCESS;
+    return deliver_image(doc, side, s);
 }
 
 EXPORT int BiGetIqaResult(int32_t h, uint32_t tn, MF_IQA_RESULT *r)
