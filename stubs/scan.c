@@ -403,12 +403,12 @@ static void *worker(void *arg)
     }
     tn = d->docs ? d->docs->transaction : tn;
     if (ret) status(d, tn, MF_ERROR_OCCURED, ret);
-    status(d, tn, MF_FUNCTION_DONE, ret);
     p->base->iRet = ret;
     snprintf(p->base->cPortName, sizeof p->base->cPortName, "%s", d->path);
     p->base->lphNotifyEvent = &d->event;
     free(run);
     __atomic_store_n(&d->busy, 0, __ATOMIC_SEQ_CST);
+    status(d, tn, MF_FUNCTION_DONE, ret);
     SetEvent((void *)(intptr_t)d->event);
     return 0;
 }

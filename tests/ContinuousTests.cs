@@ -119,7 +119,7 @@ namespace Mivolix.Bank.Driver.Tests
                 Assert.True(File.Exists(dev.File("sub/c1.micr")));
                 Assert.True(File.Exists(dev.File("sub/c2.micr")));
                 Assert.True(File.Exists(dev.File("feeder/c3.micr")));
-                Run(dev, dev.Device.SCNMICRFunctionContinuously);
+                Assert.Equal(ErrorCode.SUCCESS, Run(dev, dev.Device.SCNMICRFunctionContinuously));
                 Assert.True(File.Exists(dev.File("main/c3.micr")));
                 Assert.Equal(ErrorCode.ERR_PARAM, dev.Device.SetBehaviorToScnResult((MfEject)1, MfStamp.MF_STAMP_DISABLE, MfProcessContinue.MF_PROCESS_CONTINUE_OVERLAP));
             }
