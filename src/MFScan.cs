@@ -114,6 +114,7 @@ namespace com.mivolix.bank.driver
         internal override void Update()
         {
             m_Struct = (MF_Scan)Marshal.PtrToStructure(m_ptrToStruct, typeof(MF_Scan));
+            m_Data = null;
             if (m_Struct.lpbImage != IntPtr.Zero)
             {
                 m_Data = new byte[m_Struct.dwImageSize];

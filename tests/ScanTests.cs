@@ -273,7 +273,7 @@ namespace Mivolix.Bank.Driver.Tests
         }
 
         [Fact]
-        public void ARunWithNoDocumentAfterABarcodeRunLeavesNoBarcodeData()
+        public void ARunWithNoDocumentAfterABarcodeRunLeavesNoBarcodeDataNorImage()
         {
             using (DeviceFolder dev = new DeviceFolder())
             {
@@ -281,13 +281,18 @@ namespace Mivolix.Bank.Driver.Tests
                 MFBase b = Base(dev, 50);
                 MFBarcode barcode = new MFBarcode();
                 dev.Device.SCNMICRFunction(barcode, FunctionType.MF_SET_BARCODE_FRONT_PARAM);
+                MFScan front = new MFScan();
+                dev.Device.SCNMICRFunction(front, FunctionType.MF_SET_SCAN_FRONT_PARAM);
                 Checks.Run(dev.Device, FunctionType.MF_EXEC);
                 Assert.Single(barcode.Data);
+                Assert.NotNull(front.Data);
 
                 Assert.Equal(ErrorCode.SUCCESS, Checks.Run(dev.Device, FunctionType.MF_EXEC));
 
                 Assert.Equal(ErrorCode.ERR_PAPERINSERT_TIMEOUT, b.Ret);
                 Assert.Null(barcode.Data);
+                Assert.Null(front.Data);
+                Assert.Equal(0, front.ImageSize);
             }
         }
 
