@@ -1465,25 +1465,19 @@ namespace com.mivolix.bank.driver
         /// </summary>
         internal void ScanWait()
         {
-            if (this.m_Base == null)
+            // Each parameter is read once: the caller may close or clear them meanwhile.
+            MFBase mfBase = this.m_Base;
+            if (mfBase == null)
                 return;
-            WaitForSingleObject(this.m_Base.NotifyEvent, INFINITE);
-            if (this.m_Base != null)
-                this.m_Base.Update();
-            if (this.m_Micr != null)
-                this.m_Micr.Update();
-            if (this.m_MfScanFront != null)
-                this.m_MfScanFront.Update();
-            if (this.m_MfScanBack != null)
-                this.m_MfScanBack.Update();
-            if (this.m_Print != null)
-                this.m_Print.Update();
-            if (this.m_Iqa != null)
-                this.m_Iqa.Update();
-            if (this.m_BarcodeFront != null)
-                this.m_BarcodeFront.Update();
-            if (this.m_BarcodeBack != null)
-                this.m_BarcodeBack.Update();
+            WaitForSingleObject(mfBase.NotifyEvent, INFINITE);
+            this.m_Base?.Update();
+            this.m_Micr?.Update();
+            this.m_MfScanFront?.Update();
+            this.m_MfScanBack?.Update();
+            this.m_Print?.Update();
+            this.m_Iqa?.Update();
+            this.m_BarcodeFront?.Update();
+            this.m_BarcodeBack?.Update();
             if (this.m_MfDone != null)
                 this.m_MfDone();
         }
