@@ -544,7 +544,7 @@ namespace com.mivolix.bank.driver
             m_Struct.iVersion = MF_BARCODE_VERSION;
 
             m_Struct.bErrorSelect = 0;
-            m_Struct.bErrorEject = 34;
+            m_Struct.bErrorEject = (byte)MfEject.MF_EJECT_MAIN_POCKET;
             m_Struct.bStamp = 0;
             m_Struct.bCancel = 0;
             m_Struct.dwTargetColor = 0;

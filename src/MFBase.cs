@@ -22,9 +22,9 @@ namespace com.mivolix.bank.driver
             internal IntPtr lphNotifyEvent;
             internal IntPtr hProgressWnd;
             internal ushort wErrorEject;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MF_BUZZER_TYPE_MAX)]
             internal byte[] bBuzzerHz;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MF_BUZZER_TYPE_MAX)]
             internal byte[] bBuzzerCount;
             internal byte bUseNVMemory;
             [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
@@ -243,7 +243,7 @@ namespace com.mivolix.bank.driver
             m_Struct.iSize = Marshal.SizeOf(m_Struct);
             m_Struct.iVersion = MF_BASE_VERSION01;
             m_Struct.iRet = 0;
-            m_Struct.wErrorEject = 1;
+            m_Struct.wErrorEject = (ushort)MfEjectType.MF_EXIT_ERROR_RELEASE;
             m_Struct.dwNotifyType = MF_BASE_MESSAGE_EVENT;
 
             CreatePtrToStruct();
