@@ -381,15 +381,15 @@ namespace com.mivolix.bank.driver
             }
 
             System.Drawing.Imaging.EncoderParameters eps = new System.Drawing.Imaging.EncoderParameters(1);
-            if ((itemCompression.Value[0] == (byte)4 && itemCompression.Value[1] == (byte)0) ||
-                (itemCompression.Value[0] == (byte)0 && itemCompression.Value[1] == (byte)4))
+            if ((itemCompression.Value[0] == 4 && itemCompression.Value[1] == 0) ||
+                (itemCompression.Value[0] == 0 && itemCompression.Value[1] == 4))
             {   // this is MMR compressed file
-                eps.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)4);
+                eps.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)System.Drawing.Imaging.EncoderValue.CompressionCCITT4);
             }
-            else if ((itemCompression.Value[0] == (byte)1 && itemCompression.Value[1] == (byte)0) ||
-                     (itemCompression.Value[0] == (byte)0 && itemCompression.Value[1] == (byte)1))
+            else if ((itemCompression.Value[0] == 1 && itemCompression.Value[1] == 0) ||
+                     (itemCompression.Value[0] == 0 && itemCompression.Value[1] == 1))
             {   // this is uncompressed file
-                eps.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)6);
+                eps.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)System.Drawing.Imaging.EncoderValue.CompressionNone);
             }
             else
             {   // this is not supported
@@ -481,7 +481,7 @@ namespace com.mivolix.bank.driver
                 }
                 UpdateLastError(err);
 
-                return (ASB)(asb & (int)ASBMASK);
+                return (ASB)(asb & ASBMASK);
             }
         }
 
@@ -508,7 +508,7 @@ namespace com.mivolix.bank.driver
                 }
                 UpdateLastError(err);
 
-                return (InkASB)(i_asb & (Int16)INKASBMASK);
+                return (InkASB)(i_asb & INKASBMASK);
             }
         }
 
@@ -1096,7 +1096,7 @@ namespace com.mivolix.bank.driver
         /// <param name="portName"></param>
         private int asbUpdate(int status, string portName)
         {
-            status &= (int)ASBMASK;
+            status &= ASBMASK;
             if (this.m_StatusCallback != null)
             {
                 this.m_StatusCallback((com.mivolix.bank.driver.ASB)status);
@@ -1117,7 +1117,7 @@ namespace com.mivolix.bank.driver
         /// <param name="portName"></param>
         private Int16 inkUpdate(Int16 status, string portName)
         {
-            status &= (Int16)INKASBMASK;
+            status &= INKASBMASK;
             if (this.m_InkStatusCallback != null)
             {
                 this.m_InkStatusCallback((com.mivolix.bank.driver.InkASB)status);
@@ -3603,7 +3603,7 @@ namespace com.mivolix.bank.driver
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
 
-            asb = (ASB)(iasb & (int)ASBMASK);
+            asb = (ASB)(iasb & ASBMASK);
 
             return UpdateLastError(err);
         }
@@ -4036,7 +4036,7 @@ namespace com.mivolix.bank.driver
             {
                 for (int i = 0; i < bufferSize && i < 80; ++i)
                 {
-                    if (fontList[i] == (byte)0) break;
+                    if (fontList[i] == 0) break;
                     data += (char)fontList[i];
                 }
             }

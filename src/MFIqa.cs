@@ -181,7 +181,7 @@ namespace com.mivolix.bank.driver
         /// </summary>
         public Int32 Version
         {
-            get { return (Int32)m_Struct.iVersion; }
+            get { return m_Struct.iVersion; }
         }
 
         /// <summary>
