@@ -371,7 +371,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wStartX;
+                    return m_Struct.wStartX;
                 }
                 set
                 {
@@ -386,7 +386,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wStartY;
+                    return m_Struct.wStartY;
                 }
                 set
                 {
@@ -401,7 +401,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wEndX;
+                    return m_Struct.wEndX;
                 }
                 set
                 {
@@ -416,7 +416,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wEndY;
+                    return m_Struct.wEndY;
                 }
                 set
                 {
@@ -482,7 +482,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wStartX;
+                    return m_Struct.wStartX;
                 }
             }
 
@@ -493,7 +493,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wStartY;
+                    return m_Struct.wStartY;
                 }
             }
 
@@ -504,7 +504,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wEndX;
+                    return m_Struct.wEndX;
                 }
             }
 
@@ -515,7 +515,7 @@ namespace com.mivolix.bank.driver
             {
                 get
                 {
-                    return (int)m_Struct.wEndY;
+                    return m_Struct.wEndY;
                 }
             }
 

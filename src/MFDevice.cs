@@ -3543,7 +3543,7 @@ namespace com.mivolix.bank.driver
                 byte[] adwArea = new byte[254 * 5];
                 UInt16 wAreasTotalSize = (UInt16)(254 * 5);
                 err = LibWrapper.BiSCNGetCroppingArea(m_iHandle, ref wAreasTotalSize, adwArea);
-                areas = new byte[(int)wAreasTotalSize];
+                areas = new byte[wAreasTotalSize];
                 Array.Copy(adwArea, areas, Math.Min(254 * 5, (int)wAreasTotalSize));
             }
             catch (System.EntryPointNotFoundException)
@@ -3572,7 +3572,7 @@ namespace com.mivolix.bank.driver
                 areas = new Hashtable(wAreasTotalSize / 5);
                 for (int i = 0; i < wAreasTotalSize && i < 254 * 5; i += 5)
                 {
-                    Rectangle rect = new Rectangle((int)adwArea[i + 1], (int)adwArea[i + 2], adwArea[i + 3] - adwArea[i + 1], adwArea[i + 4] - adwArea[i + 2]);
+                    Rectangle rect = new Rectangle(adwArea[i + 1], adwArea[i + 2], adwArea[i + 3] - adwArea[i + 1], adwArea[i + 4] - adwArea[i + 2]);
                     areas.Add(adwArea[i], rect);
                 }
             }
@@ -3691,7 +3691,7 @@ namespace com.mivolix.bank.driver
                 byte endY;
                 err = LibWrapper.BiSCNGetScanArea(m_iHandle,
                     out startX, out startY, out endX, out endY);
-                area = new Rectangle((int)startX, (int)startY, (int)(endX - startX), (int)(endY - startY));
+                area = new Rectangle(startX, startY, endX - startX, endY - startY);
             }
             catch (System.EntryPointNotFoundException)
             {
@@ -3909,7 +3909,7 @@ namespace com.mivolix.bank.driver
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
 
-            Number = (int)bt_Number;
+            Number = bt_Number;
             Scan   = (ScanEnable)bt_Scan;
 
             return UpdateLastError(err);
@@ -3997,7 +3997,7 @@ namespace com.mivolix.bank.driver
             {
                 bufferSize = 0;
             }
-            data = new byte[(int)bufferSize];
+            data = new byte[bufferSize];
             if (err == ErrorCode.SUCCESS)
             {
                 for (int i = 0; i < bufferSize && i < 80; ++i)
@@ -4144,8 +4144,8 @@ namespace com.mivolix.bank.driver
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
 
-            horizontal = (int)dwPx;
-            vertical = (int)dwPy;
+            horizontal = dwPx;
+            vertical = dwPy;
 
             return UpdateLastError(err);
         }
@@ -4434,7 +4434,7 @@ namespace com.mivolix.bank.driver
             {
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
-            count = (int)num;
+            count = num;
 
             return UpdateLastError(err);
         }
@@ -4456,7 +4456,7 @@ namespace com.mivolix.bank.driver
             {
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
-            count = (int)num;
+            count = num;
 
             return UpdateLastError(err);
         }
@@ -4506,7 +4506,7 @@ namespace com.mivolix.bank.driver
                 err = ErrorCode.ERR_NOT_SUPPORT;
             }
 
-            cutSize = (int)uiCutSize;
+            cutSize = uiCutSize;
 
             return UpdateLastError(err);
         }
